@@ -20,10 +20,7 @@ using AutoUpdater;
 using System.Timers;
 using log4net;
 using System.Configuration;
-using AlnoMex.Models;
-using OMFUClient.SDK;
-using Helper.MD5;
-using Helper.EncryptData;
+using Helper;
 using System.Security.Cryptography;
 
 namespace AlnoMex

@@ -14,10 +14,6 @@ using System.Timers;
 using AlnoMex.Domain;
 using AlnoMex.Controller;
 using System.Web;
-using AlnoMex.Services.ElementService;
-using AlnoMex.Common;
-using AlnoMex.Common.Redis;
-using AlnoMex.Common.Redis.Impl;
 
 namespace AlnoMex.View
 {
