@@ -74,6 +74,7 @@ namespace AlnoMex
             loadTopFlash();//加载顶栏
             LoadGuideSwf();//加载GuideSwf
             tasksTimer.Start();          
+            taskBarTimer.Start();
         }
 
 
@@ -106,6 +107,8 @@ namespace AlnoMex
         /// <param name="e"></param>
         private void Main_FormClosing(Object sender, FormClosingEventArgs e)
         {
+            // closeWindow ends the process itself, or returns when the user keeps the window.
+            e.Cancel = true;
             closeWindow();
         }
         /// <summary>
@@ -813,8 +816,8 @@ namespace AlnoMex
         /// <param name="o"></param>
         public void CheckNewVersion(Object o)
         {
-            // This runs on a pool thread and sets label text from there.
-            SetVersion();
+            // This runs on a pool thread, so the labels are set on the UI thread.
+            Invoke(new invokeDelegate(SetVersion));
 
             bool upDate = false;
 
@@ -860,8 +863,11 @@ namespace AlnoMex
 
                 if (upDate)
                 {
-                    linkCheckUpdate.Text = app.dicString["findNewVersion"];
-                    linkCheckUpdate.Visible = true;
+                    Invoke((MethodInvoker)delegate
+                    {
+                        linkCheckUpdate.Text = app.dicString["findNewVersion"];
+                        linkCheckUpdate.Visible = true;
+                    });
                 }
             }
             catch (Exception e)

@@ -73,7 +73,7 @@ namespace AlnoMex.Controls
                     dic.Add("remrmberpwd", user.RemrmberPwd);
                     dic.Add("loginstatus", user.LoginStatus);
 
-                    app.sqlite.Save(tableName, dic);
+                    user.Id = Convert.ToInt32(app.sqlite.Save(tableName, dic));
                 }
             }
             catch (Exception)

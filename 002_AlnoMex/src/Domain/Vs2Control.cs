@@ -89,6 +89,7 @@ namespace AlnoMex.Domain
             {
                 // CheckPort returns 0 when no port is free, and that value is written as is.
                 Vs2Port = this.CheckPort(Vs2Port);
+                app.config.VS2Port = Vs2Port;
                 string vs2Conf = AppDomain.CurrentDomain.BaseDirectory + "Tools\\vs2\\conf\\vs2.ini";
                 if (File.Exists(vs2Conf))
                 {
