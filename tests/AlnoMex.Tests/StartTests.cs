@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using AlnoMex.Controls;
+using AlnoMex.Domain;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -12,20 +16,94 @@ namespace AlnoMex.Tests
         [Fact]
         public void LoadAppReadsTheFilesAndCreatesTheTablesOnce()
         {
-            string db = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AlnoMex.db");
-            File.Delete(db);
-            Program.LoadApp();
-            App app = App.instance;
+            App app = TestApp.Load();
             Assert.Equal("*.pdf", app.config.PDF);
-            Assert.Equal("", app.setting.CoursePath);
+            Assert.Equal(10, app.setting.ScreenCaptureFps);
             Assert.Equal("AlnoMex 课件录制", app.dicString["AppName"]);
             foreach (string table in new[] { "user", "document", "course" })
                 Assert.True(app.sqlite.TableExists(table), table);
 
-            app.sqlite.Save("course", new Dictionary<string, object> { { "name", "lesson" } });
+            string name = Guid.NewGuid().ToString();
+            app.sqlite.Save("course", new Dictionary<string, object> { { "name", name } });
             Program.LoadApp();
-            List<object> rows = App.instance.sqlite.ExecuteRow("select * from course", null, null);
-            Assert.Equal("lesson", ((Dictionary<string, object>)Assert.Single(rows))["name"]);
+            Assert.NotNull(App.instance.sqlite.QueryOne("course", "name", name));
+        }
+
+        [Fact]
+        public void MainLoadMovesVs2ToAFreePortThatTheRecorderUses()
+        {
+            App app = TestApp.Load();
+            app.config.Init = false;
+            app.setting.CoursePath = "";
+            TcpListener holder = new TcpListener(IPAddress.Loopback, 0);
+            holder.Start();
+            int port = app.config.VS2Port = ((IPEndPoint)holder.LocalEndpoint).Port;
+            using (FakeService service = new FakeService())
+            using (Main main = new Main())
+            {
+                try
+                {
+                    main.Show();
+                    Assert.Contains("VS2_PORT=" + (port + 1), File.ReadAllText(Path.Combine(TestApp.BaseDir, "Tools/vs2/conf/vs2.ini")));
+                    Assert.True(TestApp.WaitFor(() => Listens(port + 1)), "vs2 listens");
+                    Assert.Contains("mainFlash CallFunction <invoke name=\"SetValue\"", TestApp.TakeOutput());
+
+                    Assert.Contains("pc=", service.WaitForRequest("/robot/collect/install").Value);
+                    Assert.True(TestApp.WaitFor(() => app.config.Init), "install saved");
+                    Assert.True(Directory.Exists(app.setting.DocumentPath + "\\OutPut"));
+                    Assert.NotEqual("", app.setting.CoursePath);
+                    service.WaitForRequest("/update/UpdateList.xml");
+
+                    main.GetCameraAudio("c=Cam&m=Mic&s=true");
+                    main.btnStartRecordOnClick();
+                    Assert.Contains("rtmp://127.0.0.1:" + (port + 1) + "/video/alnomex", TestApp.TakeOutput());
+                }
+                finally
+                {
+                    TestApp.Field<System.Timers.Timer>(main, "taskBarTimer").Stop();
+                    TestApp.Field<MainControl>(main, "mainControl").vs2help.StopVs2();
+                    holder.Stop();
+                }
+            }
+        }
+
+        [Fact]
+        public void InstallAnsweredWithAnErrcodeLeavesInitFalse()
+        {
+            App app = TestApp.Load();
+            app.config.Init = false;
+            string appConfig = Path.Combine(TestApp.BaseDir, "AppConfig.xml");
+            DateTime before = File.GetLastWriteTimeUtc(appConfig);
+            using (FakeService service = new FakeService { Answer = url => "<root><errcode>1</errcode></root>" })
+            {
+                (InstanceBase.GetInstance("MainControl") as MainControl).CheckInstall();
+                Assert.True(TestApp.WaitFor(() => File.GetLastWriteTimeUtc(appConfig) > before), "AppConfig.xml saved");
+            }
+            Assert.False(app.config.Init);
+            Assert.Contains("<Init>false</Init>", File.ReadAllText(appConfig));
+        }
+
+        [Fact]
+        public void ErrorMessagesGoToTheBugReport()
+        {
+            using (FakeService service = new FakeService())
+            {
+                ErrorMessage.SendMessage("视频服务启动失败 & more");
+                Assert.Equal("msg=" + Uri.EscapeDataString("视频服务启动失败 & more"), service.WaitForRequest("/robot/collect/bug").Value);
+            }
+        }
+
+        private static bool Listens(int port)
+        {
+            try
+            {
+                using (TcpClient client = new TcpClient("127.0.0.1", port))
+                    return true;
+            }
+            catch (SocketException)
+            {
+                return false;
+            }
         }
     }
 }

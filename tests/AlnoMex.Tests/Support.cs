@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace AlnoMex.Tests
+{
+    /// <summary>
+    /// Loads the program's files once (fresh database, the shipped AppConfig.xml and Setting.xml)
+    /// and captures standard output, where the Flash stand-in writes what the movies are sent.
+    /// </summary>
+    public static class TestApp
+    {
+        public static readonly string BaseDir;
+        private static readonly StringWriter output = new StringWriter();
+
+        static TestApp()
+        {
+            // The program joins paths to BaseDirectory, which ends with a separator when it
+            // starts; xunit's test domain gives it without one.
+            AppDomainSetup setup = (AppDomainSetup)typeof(AppDomain).GetMethod("getSetup", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(AppDomain.CurrentDomain, null);
+            setup.ApplicationBase = setup.ApplicationBase.TrimEnd('/') + "/";
+            BaseDir = AppDomain.CurrentDomain.BaseDirectory;
+            string data = Path.Combine(BaseDir, "../../../../../002_AlnoMex/data");
+            foreach (string name in new[] { "AppConfig.xml", "Setting.xml" })
+                File.Copy(Path.Combine(data, name), Path.Combine(BaseDir, name), true);
+            File.Delete(Path.Combine(BaseDir, "AlnoMex.db"));
+            log4net.Config.XmlConfigurator.Configure();
+            Program.LoadApp();
+            Console.SetOut(TextWriter.Synchronized(output));
+            ServicePointManager.Expect100Continue = false;
+        }
+
+        public static App Load()
+        {
+            return App.instance;
+        }
+
+        /// <summary>What was written since the last call.</summary>
+        public static string TakeOutput()
+        {
+            lock (output)
+            {
+                string text = output.ToString();
+                output.GetStringBuilder().Clear();
+                return text;
+            }
+        }
+
+        public static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+
+        /// <summary>Pumps the UI messages until the condition holds or the time is up.</summary>
+        public static bool WaitFor(Func<bool> condition, int milliseconds = 5000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (!condition())
+            {
+                if (DateTime.Now > end)
+                    return false;
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return true;
+        }
+    }
+
+    /// <summary>
+    /// The courseware service as the test sees it: set as the HTTP proxy, it records each request
+    /// ("METHOD url" and body) and answers with Answer(url).
+    /// </summary>
+    public class FakeService : IDisposable
+    {
+        private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        public readonly List<KeyValuePair<string, string>> Requests = new List<KeyValuePair<string, string>>();
+        public Func<string, string> Answer = url => "<root><result>ok</result></root>";
+
+        public FakeService()
+        {
+            listener.Start();
+            WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+            new Thread(Serve) { IsBackground = true }.Start();
+        }
+
+        public KeyValuePair<string, string> WaitForRequest(string path)
+        {
+            KeyValuePair<string, string> found = default(KeyValuePair<string, string>);
+            TestApp.WaitFor(() =>
+            {
+                lock (Requests)
+                    found = Requests.Find(r => r.Key.Contains(path));
+                return found.Key != null;
+            });
+            return found;
+        }
+
+        private void Serve()
+        {
+            try
+            {
+                while (true)
+                {
+                    using (TcpClient client = listener.AcceptTcpClient())
+                    {
+                        NetworkStream stream = client.GetStream();
+                        StreamReader reader = new StreamReader(stream, Encoding.UTF8);
+                        string[] requestLine = reader.ReadLine().Split(' ');
+                        int length = 0;
+                        string header;
+                        while ((header = reader.ReadLine()) != "")
+                        {
+                            if (header.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase))
+                                length = int.Parse(header.Substring(15).Trim());
+                        }
+                        char[] body = new char[length];
+                        reader.ReadBlock(body, 0, length);
+                        lock (Requests)
+                            Requests.Add(new KeyValuePair<string, string>(requestLine[0] + " " + requestLine[1], new string(body)));
+                        byte[] answer = Encoding.UTF8.GetBytes(Answer(requestLine[1]));
+                        byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: text/xml; charset=utf-8\r\nContent-Length: " + answer.Length + "\r\nConnection: close\r\n\r\n");
+                        stream.Write(head, 0, head.Length);
+                        stream.Write(answer, 0, answer.Length);
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                // stopped
+            }
+        }
+
+        public void Dispose()
+        {
+            listener.Stop();
+        }
+    }
+}
