@@ -114,12 +114,6 @@ namespace AlnoMex.View
                 MessageBox.Show("生成课件失败");
                 // Any exception from generation, including a short pa, is reported to the user as
                 // failure.
-                if (CourseT.IsAlive)
-                {
-                    // CourseT is the current thread here, so Abort ends this thread after the
-                    // message and before Close.
-                    CourseT.Abort();
-                }
                 this.Close();
             }
         }
@@ -152,10 +146,6 @@ namespace AlnoMex.View
             {
                 timer.Stop();
                 MessageBox.Show("生成课件失败");
-                if (CourseT.IsAlive)
-                {
-                    CourseT.Abort();
-                }
                 this.Close();
             }
         }
