@@ -101,12 +101,10 @@ namespace AlnoMex.Tests
                     Assert.True(TestApp.WaitFor(() => TestApp.Field<int>(main, "mIcoNum") >= 2), "icon alternates");
                     app.mStatus = (int)RecordStutas.Initialized;
                     Assert.True(TestApp.WaitFor(() => TestApp.Field<int>(main, "mIcoNum") == 0), "blinking stops");
-                    service.WaitForRequest("/update/UpdateList.xml");
                 }
                 finally
                 {
-                    TestApp.Field<System.Timers.Timer>(main, "taskBarTimer").Stop();
-                    TestApp.Field<AlnoMex.Controls.MainControl>(main, "mainControl").vs2help.StopVs2();
+                    TestApp.Unload(main);
                 }
             }
         }

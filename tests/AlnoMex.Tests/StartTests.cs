@@ -52,7 +52,6 @@ namespace AlnoMex.Tests
                     Assert.True(TestApp.WaitFor(() => app.config.Init), "install saved");
                     Assert.True(Directory.Exists(app.setting.DocumentPath + "\\OutPut"));
                     Assert.NotEqual("", app.setting.CoursePath);
-                    service.WaitForRequest("/update/UpdateList.xml");
 
                     main.GetCameraAudio("c=Cam&m=Mic&s=true");
                     main.btnStartRecordOnClick();
@@ -60,8 +59,7 @@ namespace AlnoMex.Tests
                 }
                 finally
                 {
-                    TestApp.Field<System.Timers.Timer>(main, "taskBarTimer").Stop();
-                    TestApp.Field<MainControl>(main, "mainControl").vs2help.StopVs2();
+                    TestApp.Unload(main);
                     holder.Stop();
                 }
             }

@@ -57,6 +57,20 @@ namespace AlnoMex.Tests
             return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
         }
 
+        /// <summary>
+        /// Ends what Main_Load started, if it ran: waits for the update check to set the version
+        /// label, then stops the tray timer and vs2.
+        /// </summary>
+        public static void Unload(Main main)
+        {
+            System.Timers.Timer taskBarTimer = Field<System.Timers.Timer>(main, "taskBarTimer");
+            if (!taskBarTimer.Enabled)
+                return;
+            WaitFor(() => Field<Label>(main, "lblVersion").Text.EndsWith("1.0.0.0"), 10000);
+            taskBarTimer.Stop();
+            Field<AlnoMex.Controls.MainControl>(main, "mainControl").vs2help.StopVs2();
+        }
+
         /// <summary>Pumps the UI messages until the condition holds or the time is up.</summary>
         public static bool WaitFor(Func<bool> condition, int milliseconds = 5000)
         {
@@ -139,6 +153,55 @@ namespace AlnoMex.Tests
         public void Dispose()
         {
             listener.Stop();
+        }
+    }
+}
+
+namespace AlnoMex.Tests
+{
+    /// <summary>
+    /// Answers the message boxes the program shows meanwhile, on whatever thread they run: each
+    /// text is recorded and the box closed with the given result.
+    /// </summary>
+    public sealed class Dialogs : IDisposable
+    {
+        private readonly List<string> texts = new List<string>();
+        private readonly System.Threading.Timer timer;
+
+        public Dialogs(DialogResult answer)
+        {
+            timer = new System.Threading.Timer(state =>
+            {
+                Form[] forms;
+                try
+                {
+                    forms = new Form[Application.OpenForms.Count];
+                    ((System.Collections.ICollection)Application.OpenForms).CopyTo(forms, 0);
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+                foreach (Form form in forms)
+                {
+                    if (form == null || form.GetType().Name != "MessageBoxForm" || form.Tag != null || !form.IsHandleCreated)
+                        continue;
+                    form.Tag = answer;
+                    lock (texts)
+                        texts.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
+                    form.BeginInvoke((MethodInvoker)delegate { form.DialogResult = answer; });
+                }
+            }, null, 100, 100);
+        }
+
+        public List<string> Texts
+        {
+            get { lock (texts) return new List<string>(texts); }
+        }
+
+        public void Dispose()
+        {
+            timer.Dispose();
         }
     }
 }
