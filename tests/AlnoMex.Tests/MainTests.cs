@@ -76,14 +76,25 @@ namespace AlnoMex.Tests
         public void UpdateLinkShowsForANewerOrAnExtraRemoteFile(string version, string extra, bool shown)
         {
             App app = TestApp.Load();
-            string list = "<updateFiles><file name=\"AlnoMex.exe\" lastver=\"" + version + "\" />" + extra + "</updateFiles>";
-            using (FakeService service = new FakeService { Answer = url => list })
-            using (Main main = new Main())
+            // The remote list is read from a file here: XmlDocument.Load takes a path as well as a URL.
+            string list = Path.Combine(Path.GetTempPath(), "alnomex-update-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(list, "<updateFiles><file name=\"AlnoMex.exe\" lastver=\"" + version + "\" />" + extra + "</updateFiles>");
+            string config = Path.Combine(TestApp.BaseDir, "AutoUpdater.xml");
+            string original = File.ReadAllText(config);
+            File.WriteAllText(config, original.Replace("http://www.courseware.example/update/UpdateList.xml", list));
+            try
             {
-                IntPtr handle = main.Handle;
-                main.CheckNewVersion(null);
-                Assert.Equal(app.dicString["lblVersion"] + "1.0.0.0", TestApp.Field<Label>(main, "lblVersion").Text);
-                Assert.Equal(shown, TestApp.Field<LinkLabel>(main, "linkCheckUpdate").Text == app.dicString["findNewVersion"]);
+                using (Main main = new Main())
+                {
+                    IntPtr handle = main.Handle;
+                    main.CheckNewVersion(null);
+                    Assert.Equal(app.dicString["lblVersion"] + "1.0.0.0", TestApp.Field<Label>(main, "lblVersion").Text);
+                    Assert.Equal(shown, TestApp.Field<LinkLabel>(main, "linkCheckUpdate").Text == app.dicString["findNewVersion"]);
+                }
+            }
+            finally
+            {
+                File.WriteAllText(config, original);
             }
         }
 

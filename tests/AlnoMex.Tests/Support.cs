@@ -121,32 +121,38 @@ namespace AlnoMex.Tests
             {
                 while (true)
                 {
-                    using (TcpClient client = listener.AcceptTcpClient())
-                    {
-                        NetworkStream stream = client.GetStream();
-                        StreamReader reader = new StreamReader(stream, Encoding.UTF8);
-                        string[] requestLine = reader.ReadLine().Split(' ');
-                        int length = 0;
-                        string header;
-                        while ((header = reader.ReadLine()) != "")
-                        {
-                            if (header.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase))
-                                length = int.Parse(header.Substring(15).Trim());
-                        }
-                        char[] body = new char[length];
-                        reader.ReadBlock(body, 0, length);
-                        lock (Requests)
-                            Requests.Add(new KeyValuePair<string, string>(requestLine[0] + " " + requestLine[1], new string(body)));
-                        byte[] answer = Encoding.UTF8.GetBytes(Answer(requestLine[1]));
-                        byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: text/xml; charset=utf-8\r\nContent-Length: " + answer.Length + "\r\nConnection: close\r\n\r\n");
-                        stream.Write(head, 0, head.Length);
-                        stream.Write(answer, 0, answer.Length);
-                    }
+                    TcpClient client = listener.AcceptTcpClient();
+                    new Thread(() => Handle(client)) { IsBackground = true }.Start();
                 }
             }
             catch (Exception)
             {
                 // stopped
+            }
+        }
+
+        private void Handle(TcpClient client)
+        {
+            using (client)
+            {
+                NetworkStream stream = client.GetStream();
+                StreamReader reader = new StreamReader(stream, Encoding.UTF8);
+                string[] requestLine = reader.ReadLine().Split(' ');
+                int length = 0;
+                string header;
+                while ((header = reader.ReadLine()) != "")
+                {
+                    if (header.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase))
+                        length = int.Parse(header.Substring(15).Trim());
+                }
+                char[] body = new char[length];
+                reader.ReadBlock(body, 0, length);
+                lock (Requests)
+                    Requests.Add(new KeyValuePair<string, string>(requestLine[0] + " " + requestLine[1], new string(body)));
+                byte[] answer = Encoding.UTF8.GetBytes(Answer(requestLine[1]));
+                byte[] head = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Type: text/xml; charset=utf-8\r\nContent-Length: " + answer.Length + "\r\nConnection: close\r\n\r\n");
+                stream.Write(head, 0, head.Length);
+                stream.Write(answer, 0, answer.Length);
             }
         }
 
@@ -161,12 +167,15 @@ namespace AlnoMex.Tests
 {
     /// <summary>
     /// Answers the message boxes the program shows meanwhile, on whatever thread they run: each
-    /// text is recorded and the box closed with the given result.
+    /// text is recorded and the box closed with the given result. A file dialog gets FileName
+    /// typed in and opened.
     /// </summary>
     public sealed class Dialogs : IDisposable
     {
         private readonly List<string> texts = new List<string>();
         private readonly System.Threading.Timer timer;
+
+        public string FileName;
 
         public Dialogs(DialogResult answer)
         {
@@ -184,7 +193,21 @@ namespace AlnoMex.Tests
                 }
                 foreach (Form form in forms)
                 {
-                    if (form == null || form.GetType().Name != "MessageBoxForm" || form.Tag != null || !form.IsHandleCreated)
+                    // A dialog is answered on the tick after the one that first sees it shown,
+                    // so that its modal loop runs by then.
+                    if (form == null || form.Tag is DialogResult || !form.IsHandleCreated || !form.Visible)
+                        continue;
+                    if (form.Tag == null)
+                    {
+                        form.Tag = "seen";
+                        continue;
+                    }
+                    if (form.GetType().Name == "DialogForm" && FileName != null)
+                    {
+                        form.Tag = answer;
+                        form.BeginInvoke((MethodInvoker)delegate { OpenFile(form); });
+                    }
+                    if (form.GetType().Name != "MessageBoxForm")
                         continue;
                     form.Tag = answer;
                     lock (texts)
@@ -192,6 +215,19 @@ namespace AlnoMex.Tests
                     form.BeginInvoke((MethodInvoker)delegate { form.DialogResult = answer; });
                 }
             }, null, 100, 100);
+        }
+
+        private void OpenFile(Control parent)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                if (control.GetType() == typeof(ComboBox) && ((ComboBox)control).DropDownStyle == ComboBoxStyle.DropDown)
+                    control.Text = FileName;
+                OpenFile(control);
+            }
+            foreach (Control control in parent.Controls)
+                if (control is Button && control.Text == "Open")
+                    ((Button)control).PerformClick();
         }
 
         public List<string> Texts
