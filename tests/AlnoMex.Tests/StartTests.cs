@@ -52,6 +52,8 @@ namespace AlnoMex.Tests
                     Assert.True(TestApp.WaitFor(() => app.config.Init), "install saved");
                     Assert.True(Directory.Exists(app.setting.DocumentPath + "\\OutPut"));
                     Assert.NotEqual("", app.setting.CoursePath);
+                    string sol = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Macromedia/Flash Player/macromedia.com/support/flashplayer/sys/#local/settings.sol");
+                    Assert.True(TestApp.WaitFor(() => File.Exists(sol)), "settings.sol copied");
 
                     main.GetCameraAudio("c=Cam&m=Mic&s=true");
                     main.btnStartRecordOnClick();
