@@ -14,7 +14,7 @@ namespace Helper
         private readonly List<string> paths = new List<string>();
 
         /// <summary>
-        /// 加入一个文件或目录（含子目录）
+        /// 加入一个目录（含子目录）
         /// </summary>
         public void AddFile(string path)
         {
@@ -30,11 +30,6 @@ namespace Helper
                     foreach (string path in paths)
                     {
                         DirectoryInfo dir = new DirectoryInfo(path);
-                        if (!dir.Exists)
-                        {
-                            zip.CreateEntryFromFile(path, Path.GetFileName(path));
-                            continue;
-                        }
                         foreach (FileInfo file in dir.GetFiles("*", SearchOption.AllDirectories))
                         {
                             zip.CreateEntryFromFile(file.FullName, dir.Name + "/" + file.FullName.Substring(dir.FullName.Length + 1).Replace('\\', '/'));
