@@ -26,7 +26,7 @@ namespace OMFUClient
         public string UpLoad(string fullName, string name, string token, string url, ref string wfnReturn)
         {
             string address = "http://" + host + ":" + port + "/upload?account=" + Uri.EscapeDataString(account)
-                + "&name=" + Uri.EscapeDataString(name) + "&token=" + Uri.EscapeDataString(token ?? "")
+                + "&name=" + Uri.EscapeDataString(name) + "&token=" + Uri.EscapeDataString(token)
                 + "&url=" + Uri.EscapeDataString(url);
             using (WebClient client = new WebClient())
             {

@@ -65,19 +65,25 @@ namespace AlnoMex.Tests
             File.WriteAllText(Path.Combine(files, "photo.png"), "png");
             File.WriteAllText(Path.Combine(files, "clip.mp4"), "mp4");
             File.WriteAllText(Path.Combine(files, "bad.pdf"), "not a pdf");
+            File.WriteAllText(Path.Combine(files, "photo.pdf"), "not a pdf");
+            File.WriteAllText(Path.Combine(files, "photo.mp4"), "mp4");
             using (DToC form = new DToC())
             {
-                form.ToCourse(Array.ConvertAll(new[] { "book.pdf", "photo.png", "clip.mp4", "bad.pdf" }, f => Path.Combine(files, f)));
+                form.ToCourse(Array.ConvertAll(new[] { "book.pdf", "photo.png", "clip.mp4", "bad.pdf", "book.pdf", "photo.pdf", "photo.mp4" }, f => Path.Combine(files, f)));
                 ListBox results = TestApp.Field<ListBox>(form, "lstResult");
-                Assert.Equal(new object[] { "book.pdf：生成课件完成", "photo.png：生成课件完成", "clip.mp4：生成课件完成", "bad.pdf：生成课件失败" }, results.Items.Cast<object>().ToArray());
+                Assert.Equal(new object[] { "book.pdf：生成课件完成", "photo.png：生成课件完成", "clip.mp4：生成课件完成", "bad.pdf：生成课件失败", "book.pdf：生成课件失败", "photo.pdf：生成课件失败", "photo.mp4：生成课件失败" }, results.Items.Cast<object>().ToArray());
             }
+            // A file whose course folder exists is refused, and the earlier course stays as it was.
+            Assert.Single(app.sqlite.ExecuteRow("select * from course where fullName=@f", "f", Path.Combine(app.setting.CoursePath, "book")));
+            Assert.Equal(new[] { "photo.png" }, Directory.GetFiles(Path.Combine(app.setting.CoursePath, "photo")).Select(Path.GetFileName).ToArray());
             Assert.Equal("文档", Course("book.pdf")["type"]);
             Assert.True(File.Exists(Path.Combine(app.setting.CoursePath, "book/1.jpg")));
             Assert.Equal("图片", Course("photo.png")["type"]);
             Assert.True(File.Exists(Path.Combine(app.setting.CoursePath, "photo/photo.png")));
             Assert.Equal("视频", Course("clip.mp4")["type"]);
             Assert.True(File.Exists(Path.Combine(app.setting.CoursePath, "clip/clip.mp4")));
-            Assert.Null(Course("bad.pdf"));
+            foreach (string refused in new[] { "bad.pdf", "photo.pdf", "photo.mp4" })
+                Assert.Null(Course(refused));
             Assert.False(Directory.Exists(Path.Combine(app.setting.CoursePath, "bad")));
         }
 

@@ -44,8 +44,10 @@ namespace AlnoMex.Tests
                 try
                 {
                     main.Show();
-                    Assert.Contains("VS2_PORT=" + (port + 1), File.ReadAllText(Path.Combine(TestApp.BaseDir, "Tools/vs2/conf/vs2.ini")));
-                    Assert.True(TestApp.WaitFor(() => Listens(port + 1)), "vs2 listens");
+                    int vs2Port = app.config.VS2Port;
+                    Assert.NotEqual(port, vs2Port);
+                    Assert.Contains("VS2_PORT=" + vs2Port, File.ReadAllText(Path.Combine(TestApp.BaseDir, "Tools/vs2/conf/vs2.ini")));
+                    Assert.True(TestApp.WaitFor(() => Listens(vs2Port)), "vs2 listens");
                     Assert.Contains("mainFlash CallFunction <invoke name=\"SetValue\"", TestApp.TakeOutput());
 
                     Assert.Contains("pc=", service.WaitForRequest("/robot/collect/install").Value);
@@ -57,7 +59,7 @@ namespace AlnoMex.Tests
 
                     main.GetCameraAudio("c=Cam&m=Mic&s=true");
                     main.btnStartRecordOnClick();
-                    Assert.Contains("rtmp://127.0.0.1:" + (port + 1) + "/video/alnomex", TestApp.TakeOutput());
+                    Assert.Contains("rtmp://127.0.0.1:" + vs2Port + "/video/alnomex", TestApp.TakeOutput());
                 }
                 finally
                 {

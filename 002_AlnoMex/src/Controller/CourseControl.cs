@@ -64,8 +64,6 @@ namespace AlnoMex.Controller
         public void OutPutIMKCouese(string lessonFolder)
         {
             DirectoryInfo lesson = new DirectoryInfo(lessonFolder);
-            if (!lesson.Exists)
-                throw new DirectoryNotFoundException(lessonFolder);
             string savePath = Path.Combine(app.setting.CoursePath, lesson.Name);
             foreach (FileInfo file in lesson.GetFiles("*", SearchOption.AllDirectories))
             {
@@ -100,7 +98,7 @@ namespace AlnoMex.Controller
         /// </summary>
         public void CreateCoueseWeb(List<UpFiles> files)
         {
-            string data = "token=" + Uri.EscapeDataString(app.user.Token ?? "");
+            string data = "token=" + Uri.EscapeDataString(app.user.Token);
             foreach (UpFiles file in files)
             {
                 data += "&sign=" + Uri.EscapeDataString(file.Sign) + "&name=" + Uri.EscapeDataString(file.Name) + "&type=" + Uri.EscapeDataString(file.Type);
@@ -109,9 +107,15 @@ namespace AlnoMex.Controller
             log.Info("CreateCoueseWeb:" + result);
         }
 
+        /// <summary>
+        /// 课件目录 CoursePath\文件名；已存在同名课件时不生成
+        /// </summary>
         private string CoursePath(FileInfo file)
         {
-            return Path.Combine(app.setting.CoursePath, Path.GetFileNameWithoutExtension(file.Name));
+            string savePath = Path.Combine(app.setting.CoursePath, Path.GetFileNameWithoutExtension(file.Name));
+            if (Directory.Exists(savePath))
+                throw new IOException("已存在同名课件：" + savePath);
+            return savePath;
         }
 
         private void Insert(string name, string type, string savePath)

@@ -18,7 +18,7 @@ namespace AlnoMex.Domain
             {
                 try
                 {
-                    new HttpService().PostData("msg=" + Uri.EscapeDataString(message ?? ""), WebServiceProxy.bugUrl, "", "");
+                    new HttpService().PostData("msg=" + Uri.EscapeDataString(message), WebServiceProxy.bugUrl, "", "");
                 }
                 catch (Exception e)
                 {

@@ -14,10 +14,6 @@ namespace Helper
             {
                 client.Encoding = Encoding.UTF8;
                 client.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
-                if (cookie != "")
-                    client.Headers[HttpRequestHeader.Cookie] = cookie;
-                if (referer != "")
-                    client.Headers[HttpRequestHeader.Referer] = referer;
                 return client.UploadString(url, data);
             }
         }

@@ -1,7 +1,6 @@
 namespace AlnoMex.Properties
 {
     using System.Drawing;
-    using System.Globalization;
     using System.Resources;
 
     /// <summary>
@@ -21,26 +20,24 @@ namespace AlnoMex.Properties
             }
         }
 
-        internal static CultureInfo Culture { get; set; }
-
         internal static Icon notifyIcon1
         {
-            get { return (Icon)ResourceManager.GetObject("notifyIcon1", Culture); }
+            get { return (Icon)ResourceManager.GetObject("notifyIcon1"); }
         }
 
         internal static Icon notifyIcon2
         {
-            get { return (Icon)ResourceManager.GetObject("notifyIcon2", Culture); }
+            get { return (Icon)ResourceManager.GetObject("notifyIcon2"); }
         }
 
         internal static Icon OM
         {
-            get { return (Icon)ResourceManager.GetObject("OM", Culture); }
+            get { return (Icon)ResourceManager.GetObject("OM"); }
         }
 
         internal static Bitmap bottom_bg
         {
-            get { return (Bitmap)ResourceManager.GetObject("bottom_bg", Culture); }
+            get { return (Bitmap)ResourceManager.GetObject("bottom_bg"); }
         }
     }
 }
