@@ -863,7 +863,7 @@ namespace AlnoMex
 
                 if (upDate)
                 {
-                    Invoke((MethodInvoker)delegate
+                    Invoke((invokeDelegate)delegate
                     {
                         linkCheckUpdate.Text = app.dicString["findNewVersion"];
                         linkCheckUpdate.Visible = true;
