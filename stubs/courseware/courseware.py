@@ -1,11 +1,12 @@
 #!/usr/bin/env python3
 # Stand-in for the courseware service (www.courseware.example and the upload host), which cannot
 # be reached here. The program reaches it as its HTTP proxy (http_proxy=http://127.0.0.1:PORT), so
-# requests are routed by path whatever host they name. It stores what it is sent in STORE and
-# answers: install (errcode when pc is missing), bug reports, createCourse (errcode without
+# requests are routed by path whatever host they name; an https request's tunnel (CONNECT) is
+# answered over TLS with the certificate CERT and its key KEY. It stores what it is sent in STORE
+# and answers: install (errcode when pc is missing), bug reports, createCourse (errcode without
 # token), uploads (answers the stored file's sign), and GETs from STORE (the remote update list).
-# Usage: courseware.py PORT STORE
-import hashlib, os, sys, time
+# Usage: courseware.py PORT STORE CERT KEY
+import hashlib, os, ssl, sys, time
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import parse_qs, urlsplit
 
@@ -18,6 +19,13 @@ def record(name, text):
 
 
 class Handler(BaseHTTPRequestHandler):
+    def do_CONNECT(self):
+        self.send_response(200)
+        self.end_headers()
+        self.request = TLS.wrap_socket(self.connection, server_side=True)
+        self.setup()
+        self.handle()
+
     def answer(self, code, body, kind="text/xml; charset=utf-8"):
         data = body if isinstance(body, bytes) else body.encode("utf-8")
         self.send_response(code)
@@ -72,4 +80,6 @@ class Handler(BaseHTTPRequestHandler):
 
 
 os.makedirs(STORE, exist_ok=True)
+TLS = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
+TLS.load_cert_chain(sys.argv[3], sys.argv[4])
 ThreadingHTTPServer(("127.0.0.1", int(sys.argv[1])), Handler).serve_forever()

@@ -204,6 +204,8 @@ namespace AlnoMex.Tests
                     Assert.True(TestApp.WaitFor(() => "上传完成".Equals(Row(form, lesson).Cells["status"].Value)));
                     Assert.Equal("token=T9&sign=sign1&name=me.jpg&type=attach&sign=sign2&name=p1.swf&type=ppt&sign=sign3&name=presentation.xml&type=data",
                         service.WaitForRequest("/proact/createCourse").Value);
+                    // The token reaches the service through a TLS tunnel.
+                    Assert.Contains(service.Requests, r => r.Key == "CONNECT www.courseware.example:443");
                     Assert.True(TestApp.WaitFor(() => TestApp.Field<Button>(form, "btnUpload").Enabled));
                 }
             }

@@ -99,7 +99,7 @@ namespace AlnoMex.Tests
         }
 
         [Fact]
-        public void TrayIconBlinksWhileRecording()
+        public void WhileRecordingTheTrayIconBlinksAndClosingAsksFirst()
         {
             App app = TestApp.Load();
             using (FakeService service = new FakeService())
@@ -110,6 +110,13 @@ namespace AlnoMex.Tests
                     main.Show();
                     app.mStatus = (int)RecordStutas.Record;
                     Assert.True(TestApp.WaitFor(() => TestApp.Field<int>(main, "mIcoNum") >= 2), "icon alternates");
+                    using (Dialogs dialogs = new Dialogs(DialogResult.No))
+                    {
+                        main.Close();
+                        Assert.StartsWith("课件录制中", Assert.Single(dialogs.Texts));
+                        Assert.False(main.IsDisposed);
+                        Assert.True(main.Visible);
+                    }
                     app.mStatus = (int)RecordStutas.Initialized;
                     Assert.True(TestApp.WaitFor(() => TestApp.Field<int>(main, "mIcoNum") == 0), "blinking stops");
                 }

@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -88,10 +91,12 @@ namespace AlnoMex.Tests
 
     /// <summary>
     /// The courseware service as the test sees it: set as the HTTP proxy, it records each request
-    /// ("METHOD url" and body) and answers with Answer(url).
+    /// ("METHOD url" and body) and answers with Answer(url). A CONNECT is recorded too and the
+    /// tunnel answered over TLS with a certificate of its own, which this test process trusts.
     /// </summary>
     public class FakeService : IDisposable
     {
+        private static readonly X509Certificate2 certificate = Certificate();
         private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
         public readonly List<KeyValuePair<string, string>> Requests = new List<KeyValuePair<string, string>>();
         public Func<string, string> Answer = url => "<root><result>ok</result></root>";
@@ -99,8 +104,18 @@ namespace AlnoMex.Tests
         public FakeService()
         {
             listener.Start();
+            ServicePointManager.ServerCertificateValidationCallback = (sender, cert, chain, errors) => cert.GetCertHashString() == certificate.GetCertHashString();
             WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
             new Thread(Serve) { IsBackground = true }.Start();
+        }
+
+        private static X509Certificate2 Certificate()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "alnomex-tls-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            Process.Start("openssl", "req -x509 -newkey rsa:2048 -nodes -subj /CN=www.courseware.example -keyout " + dir + "/key.pem -out " + dir + "/cert.pem").WaitForExit();
+            Process.Start("openssl", "pkcs12 -export -passout pass: -certpbe PBE-SHA1-3DES -keypbe PBE-SHA1-3DES -macalg sha1 -inkey " + dir + "/key.pem -in " + dir + "/cert.pem -out " + dir + "/cert.pfx").WaitForExit();
+            return new X509Certificate2(dir + "/cert.pfx", "");
         }
 
         public KeyValuePair<string, string> WaitForRequest(string path)
@@ -135,9 +150,24 @@ namespace AlnoMex.Tests
         {
             using (client)
             {
-                NetworkStream stream = client.GetStream();
+                Stream stream = client.GetStream();
                 StreamReader reader = new StreamReader(stream, Encoding.UTF8);
                 string[] requestLine = reader.ReadLine().Split(' ');
+                if (requestLine[0] == "CONNECT")
+                {
+                    while (reader.ReadLine() != "")
+                    {
+                    }
+                    lock (Requests)
+                        Requests.Add(new KeyValuePair<string, string>("CONNECT " + requestLine[1], ""));
+                    byte[] established = Encoding.ASCII.GetBytes("HTTP/1.1 200 Connection established\r\n\r\n");
+                    stream.Write(established, 0, established.Length);
+                    SslStream tls = new SslStream(stream);
+                    tls.AuthenticateAsServer(certificate);
+                    stream = tls;
+                    reader = new StreamReader(stream, Encoding.UTF8);
+                    requestLine = reader.ReadLine().Split(' ');
+                }
                 int length = 0;
                 string header;
                 while ((header = reader.ReadLine()) != "")

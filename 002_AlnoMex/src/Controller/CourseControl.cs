@@ -36,6 +36,7 @@ namespace AlnoMex.Controller
             }
             catch (Exception ex)
             {
+                list = new List<object>();
                 log.Error("GetAll Course 失败" + ex.Message);
             }
         }

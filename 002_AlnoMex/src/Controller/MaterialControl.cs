@@ -114,10 +114,8 @@ namespace AlnoMex.Controller
         {
             try
             {
-                // The id is converted to Int16, so an id above 32767 throws OverflowException,
-                // which is caught here and only logged.
                 int res = app.sqlite.Update(tableName, entity, "id=@id",
-                    new SQLiteParameter("id", Convert.ToInt16(entity["id"])));
+                    new SQLiteParameter("id", Convert.ToInt32(entity["id"])));
             }
             catch (Exception ex)
             {
@@ -128,12 +126,12 @@ namespace AlnoMex.Controller
         {
             try
             {
-               // On failure, list keeps its previous value, which is null before the first
-               // successful call.
+               // On failure, list is empty, so callers never work on a missing or stale list.
                list= app.sqlite.ExecuteRow("select * from " + tableName, null, null);
             }
             catch (Exception ex)
             {
+                list = new List<object>();
                 log.Error("GetAll Material 失败"+ex.Message);
             }
         }

@@ -84,12 +84,14 @@ namespace AlnoMex.Controls
                 Dictionary<string, string> dic = new Dictionary<string, string>();
                 dic.Add("Word", app.config.Word);
                 dic.Add("PowerPoint", app.config.PPT);
-                // Creating these COM objects starts PowerPoint and Word. If either cannot be
-                // created, the outer catch logs it and Check returns false even for the other
-                // component.
+                // Creating these COM objects starts PowerPoint and Word; each is quit at once. If
+                // either cannot be created, the outer catch logs it and Check returns false even
+                // for the other component.
                 PowerPoint.ApplicationClass pptApp = null;
                 pptApp = new PowerPoint.ApplicationClass();
+                pptApp.Quit();
                 Word.Application wordApp = new Word.ApplicationClass();
+                wordApp.Quit();
                 foreach (KeyValuePair<string, string> kv in dic)
                 {
                     if (Regex.IsMatch(kv.Value, "\\*" + file.Extension, RegexOptions.IgnoreCase))
@@ -158,7 +160,8 @@ namespace AlnoMex.Controls
                 key = key.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\App Paths\\" + _componentexe, false);  //用此方法只能读取自身的HKEY_CURRENT_User下面的SUbKey    
                 if (key != null)
                 {
-                    _regvalue = key.GetValue(string.Empty).ToString();
+                    _regvalue = key.GetValue(string.Empty, string.Empty).ToString();
+                    key.Close();
                 }
                 key = Registry.LocalMachine;                //换用Registry.LocalMachine可以访问HKEY_LOCAL_MACHINE的项的值  其中Registry.ClassicRoot对应的是HKEY_CLASSES_ROOT    
                 // A per-user registration takes precedence. The machine-wide key is read only when

@@ -57,6 +57,7 @@ namespace AlnoMex.Domain
                 cmd.StartInfo.CreateNoWindow = true;
                 cmd.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 cmd.Start();
+                cmd.Close();
                 return true;
             }
             catch (Exception e)
@@ -69,14 +70,23 @@ namespace AlnoMex.Domain
         }
         public void StopVs2()
         {
-           // Kills every process with these names on the machine, whoever started it. An exception
-           // from Kill, such as a process that exited meanwhile, is not caught here.
+           // Kills every process with these names on the machine, whoever started it, and waits
+           // until each has exited so that its port is free. A process that cannot be killed, such
+           // as one that exited meanwhile or belongs to another user, is logged and skipped.
            List<Process> vs2Processes = new List<Process>();
            vs2Processes.AddRange( Process.GetProcessesByName("vs2"));
            vs2Processes.AddRange( Process.GetProcessesByName("FMSCore"));
            vs2Processes.AddRange( Process.GetProcessesByName("FMSEdge"));
             for (int i=vs2Processes.Count-1; i >=0;i--){
-                vs2Processes[i].Kill();
+                try
+                {
+                    vs2Processes[i].Kill();
+                    vs2Processes[i].WaitForExit();
+                }
+                catch (Exception e)
+                {
+                    log.Error("StopVs2:" + e.Message);
+                }
                 vs2Processes[i].Close();
             }
         }

@@ -17,7 +17,7 @@ namespace AlnoMex.Domain
         /// <summary>
         /// No trailing slash here, because every relative path starts with one.
         /// </summary>
-        public static string serviceUrl = "http://www.courseware.example";
+        public static string serviceUrl = "https://www.courseware.example";
 
         public static string LoginUrl = "/proact/Login";
 

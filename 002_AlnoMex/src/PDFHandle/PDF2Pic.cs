@@ -93,6 +93,7 @@ namespace PDFHandle
                 {
                     Console.WriteLine("PDF2Pic.Export==>>转换超时");
                     _mProcess.Kill();
+                    _mProcess.Close();
                     return false;
                 }
                 _mProcess.Close();
