@@ -194,8 +194,7 @@ namespace AlnoMex.Tests
                     Row(form, broken).Cells[0].Value = true;
                     TestApp.Field<Button>(form, "btnUpload").PerformClick();
                     Assert.Equal("课件损坏", Row(form, broken).Cells["status"].Value);
-                    Assert.True(TestApp.Field<Button>(form, "btnCancel").Visible);
-                    TestApp.Field<Button>(form, "btnCancel").PerformClick();
+                    Assert.False(TestApp.Field<Button>(form, "btnCancel").Visible);
                     Assert.True(TestApp.Field<Button>(form, "btnUpload").Enabled);
 
                     Row(form, broken).Cells[0].Value = false;
@@ -207,6 +206,13 @@ namespace AlnoMex.Tests
                     // The token reaches the service through a TLS tunnel.
                     Assert.Contains(service.Requests, r => r.Key == "CONNECT www.courseware.example:443");
                     Assert.True(TestApp.WaitFor(() => TestApp.Field<Button>(form, "btnUpload").Enabled));
+
+                    // With the service gone the upload fails, and the batch ends saying so.
+                    service.Dispose();
+                    TestApp.Field<Button>(form, "btnUpload").PerformClick();
+                    Assert.True(TestApp.WaitFor(() => "上传失败".Equals(Row(form, lesson).Cells["status"].Value)));
+                    Assert.True(TestApp.WaitFor(() => TestApp.Field<Button>(form, "btnUpload").Enabled));
+                    Assert.False(TestApp.Field<System.Timers.Timer>(form, "UploadTimer").Enabled);
                 }
             }
         }

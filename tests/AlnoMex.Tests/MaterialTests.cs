@@ -56,13 +56,22 @@ namespace AlnoMex.Tests
             using (DocsManageForm form = new DocsManageForm())
             {
                 form.Show();
-                form.checkNeedConvert();
-                Assert.False(TestApp.Field<Button>(form, "btnAddDocs").Enabled);
-                form.Close();
-                Assert.False(form.IsDisposed);
-                Assert.True(TestApp.WaitFor(() => dialogs.Texts.Contains("转换完成"), 20000));
-                Assert.Equal(new[] { "正在转换，请稍候", "转换完成" }, dialogs.Texts.ToArray());
-                Assert.True(TestApp.WaitFor(() => TestApp.Field<Button>(form, "btnAddDocs").Enabled));
+                // The polling timer reaches the controls and the message only through the UI thread.
+                Control.CheckForIllegalCrossThreadCalls = true;
+                try
+                {
+                    form.checkNeedConvert();
+                    Assert.False(TestApp.Field<Button>(form, "btnAddDocs").Enabled);
+                    form.Close();
+                    Assert.False(form.IsDisposed);
+                    Assert.True(TestApp.WaitFor(() => dialogs.Texts.Contains("转换完成"), 20000));
+                    Assert.Equal(new[] { "正在转换，请稍候", "转换完成" }, dialogs.Texts.ToArray());
+                    Assert.True(TestApp.WaitFor(() => TestApp.Field<Button>(form, "btnAddDocs").Enabled));
+                }
+                finally
+                {
+                    Control.CheckForIllegalCrossThreadCalls = false;
+                }
             }
             string output = app.setting.DocumentPath + "/OutPut/";
             Assert.Equal("转换成功", Status(ids[0]));

@@ -63,13 +63,13 @@ namespace AlnoMex.Tests
             {
                 try
                 {
-                    foreach (string saved in new[] { "video|" + stream + "|60", "imk|" + lesson, "video|missing" + stream + "|60" })
+                    foreach (string saved in new[] { "video|" + stream + "|60", "imk|" + lesson, "video|missing" + stream + "|60", "imk|" + lesson + "-missing" })
                     {
                         app.mStatus = (int)RecordStutas.Record;
                         main.SaveCourse(saved);
                         Assert.True(TestApp.WaitFor(() => app.mStatus == (int)RecordStutas.Initialized), saved);
                     }
-                    Assert.Equal(new[] { "生成课件完成", "生成课件完成", "生成课件失败" }, dialogs.Texts.ToArray());
+                    Assert.Equal(new[] { "生成课件完成", "生成课件完成", "生成课件失败", "生成课件失败" }, dialogs.Texts.ToArray());
                 }
                 finally
                 {

@@ -82,6 +82,8 @@ namespace AlnoMex.View
             // thread-pool thread.
             UploadTimer = new System.Timers.Timer(1000);//实例化Timer类，设置间隔时间为1000毫秒；   
             UploadTimer.Elapsed += UploadTimerOut;
+            // The form is not shown again once closed, so the timer is released then.
+            this.FormClosed += delegate { UploadTimer.Dispose(); };
         }
 
 
@@ -179,10 +181,9 @@ namespace AlnoMex.View
                         {
                             if (Convert.ToBoolean(dg.Rows[i].Cells[0].Value))
                             {
-                                // Convert.ToInt16 throws for ids outside -32768..32767. Any
-                                // exception ends the loop, so later checked rows stay as they are,
-                                // and the list is still reloaded afterwards.
-                                int id = Convert.ToInt16(dg.Rows[i].Cells[1].Value.ToString());
+                                // Any exception ends the loop, so later checked rows stay as they
+                                // are; the user is told, and the list is still reloaded afterwards.
+                                int id = Convert.ToInt32(dg.Rows[i].Cells[1].Value.ToString());
                                 string dePath = dg.Rows[i].Cells[7].Value.ToString();
                                 // The record is removed before its folder. If the folder delete
                                 // fails, the record is already gone.
@@ -198,6 +199,7 @@ namespace AlnoMex.View
                     catch (Exception ex)
                     {
                         log.Error(ex.Message);
+                        MessageBox.Show("删除失败");
                     }
                     loadData();
                 }
@@ -420,11 +422,13 @@ namespace AlnoMex.View
                         ChangeStatus("准备上传", vo.Id);
                         vo.Files = checkFile(vo);
                         // One lesson that fails the file check ends the whole batch. The timer is
-                        // never started, so lessons already queued are not uploaded.
+                        // never started, so lessons already queued are not uploaded, and the
+                        // controls are enabled again.
                         if (vo.Files == null)
                         {
                             ChangeStatus("课件损坏", vo.Id);
                             uploadLock = false;
+                            SetEnable(true);
                             return;
                         }
                         uploadList.Add(vo);
@@ -471,11 +475,14 @@ namespace AlnoMex.View
                     // completeList holds the signs reported as finished through StateChange. A
                     // file counts as done only when its Sign, the value UpLoad returned, appears
                     // there.
-                    foreach (string sign in completeList)
+                    lock (completeList)
                     {
-                        foreach (UpFiles file in vo.Files)
-                            if (sign == file.Sign)
-                                file.Status = true;
+                        foreach (string sign in completeList)
+                        {
+                            foreach (UpFiles file in vo.Files)
+                                if (sign == file.Sign)
+                                    file.Status = true;
+                        }
                     }
 
 
@@ -503,7 +510,7 @@ namespace AlnoMex.View
                         uploadLock = false;
                         if (uploadList.Count == 0)
                         {
-                            SetEnable(true);
+                            this.Invoke(new SetEnableDelegate(SetEnable), true);
                             UploadTimer.Stop();
                         }
                     }
@@ -511,7 +518,10 @@ namespace AlnoMex.View
             }
             catch (Exception ex)
             {
-                SetEnable(true);
+                // The batch ends here, as a cancel would end it, so no tick retries it.
+                UploadTimer.Stop();
+                uploadLock = false;
+                this.Invoke(new SetEnableDelegate(SetEnable), true);
                 log.Error(ex.Message);
             }
         }
@@ -536,6 +546,11 @@ namespace AlnoMex.View
             }
             catch (Exception ex)
             {
+                // A failed lesson can never complete, so the batch ends here and the user is told.
+                UploadTimer.Stop();
+                uploadLock = false;
+                ChangeStatus("上传失败", (o as FileVo).Id);
+                this.Invoke(new SetEnableDelegate(SetEnable), true);
                 log.Error(ex.Message);
             }
         }
@@ -548,7 +563,8 @@ namespace AlnoMex.View
             // logged.
             if (pDescription == "任务完成")
             {
-                completeList.Add(pSign);
+                lock (completeList)
+                    completeList.Add(pSign);
             }
         }
 
@@ -564,6 +580,7 @@ namespace AlnoMex.View
           this.Invoke(new MyInvokeDelegate(ChangeStatusD), new object[] { status, index });
         }
         private delegate void MyInvokeDelegate(string status, int index);
+        private delegate void SetEnableDelegate(bool status);
 
 
         /// <summary>
@@ -750,6 +767,7 @@ namespace AlnoMex.View
             catch (Exception ex)
             {
                 log.Error(ex.Message);
+                MessageBox.Show(ex.Message);
             }
         }
     }

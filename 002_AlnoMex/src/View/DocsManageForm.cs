@@ -72,13 +72,12 @@ namespace AlnoMex.View
         private void timerTheout(object sender, ElapsedEventArgs e)
         {
             // This runs only after checkNeedConvert started the timer, so convertT is set by then.
-            // Once the thread has finished, controls are re-enabled, polling stops, and the grid
-            // is reloaded.
+            // Once the thread has finished, polling stops, controls are re-enabled and the message
+            // shown on the UI thread (the timer runs on a pool thread), and the grid is reloaded.
             if (!convertT.IsAlive)
             {
-                SetEnable(true);
                 timer.Stop();
-                DialogResult dr = MessageBox.Show("转换完成", "提示");
+                this.Invoke(new MyInvokeDelegate2(Message));
                 loadData();
             }
         }
@@ -177,7 +176,7 @@ namespace AlnoMex.View
                         {
                             if (Convert.ToBoolean(this.dataGridViewX1.Rows[i].Cells[0].Value))
                             {
-                                int id = Convert.ToInt16(this.dataGridViewX1.Rows[i].Cells[1].Value.ToString());
+                                int id = Convert.ToInt32(this.dataGridViewX1.Rows[i].Cells[1].Value.ToString());
                                 String fullName = this.dataGridViewX1.Rows[i].Cells[5].Value.ToString();
 
                                 // After conversion the stored path is an output folder for PDFs
@@ -198,6 +197,7 @@ namespace AlnoMex.View
                     catch (Exception ex)
                     {
                         log.Error(ex.Message);
+                        MessageBox.Show("删除失败");
                     }
                     loadData();
                 }
@@ -342,9 +342,7 @@ namespace AlnoMex.View
             catch (Exception e)
             {
                 timer.Stop();
-                dataGridViewX1.Enabled = true;
-                btnAddDocs.Enabled = true;
-                btnDelete.Enabled = true;
+                this.Invoke(new MyInvokeDelegate2(delegate { SetEnable(true); }));
                 CloseThear();
                 log.Error("convert"+e.Message);
             }
@@ -430,7 +428,9 @@ namespace AlnoMex.View
         }
         private void CloseThear()
         {
-            if (convertT != null && convertT.IsAlive)
+            // On the conversion thread itself there is nothing to abort: the thread ends after the
+            // cleanup below.
+            if (convertT != null && convertT.IsAlive && convertT != Thread.CurrentThread)
             {
                 convertT.Abort();
             }
@@ -460,9 +460,7 @@ namespace AlnoMex.View
 
         public void Message()
         {
-            dataGridViewX1.Enabled = true;
-            btnAddDocs.Enabled = true;
-            btnDelete.Enabled = true;
+            SetEnable(true);
             DialogResult dr = MessageBox.Show("转换完成", "提示");
         }
 

@@ -59,14 +59,17 @@ namespace AlnoMex.View
             // System.Timers.Timer fires on a thread-pool thread, so the bar must be updated
             // through Invoke on the UI thread.
             this.Invoke(new MyInvokeDelegate(PP));
-            if (!TLock)
+            lock (timer)
             {
-                TLock = true;
-                // The worker thread is created in Load but started here on the first timer tick,
-                // so generation begins only after the form is shown; TLock keeps the thread from
-                // being started twice.
-                CourseT.IsBackground = true;
-                CourseT.Start();
+                if (!TLock)
+                {
+                    TLock = true;
+                    // The worker thread is created in Load but started here on the first timer
+                    // tick, so generation begins only after the form is shown; TLock, checked and
+                    // set under the lock, keeps overlapping ticks from starting the thread twice.
+                    CourseT.IsBackground = true;
+                    CourseT.Start();
+                }
             }
         }
 
@@ -105,8 +108,8 @@ namespace AlnoMex.View
                 //关闭定时器
                 timer.Stop();
                 MessageBox.Show("生成课件完成");
-                // Close runs on the worker thread, not through Invoke.
-                this.Close();
+                // Close runs on the UI thread through Invoke.
+                this.Invoke(new MyInvokeDelegate(Close));
             }
             catch (Exception)
             {
@@ -114,7 +117,7 @@ namespace AlnoMex.View
                 MessageBox.Show("生成课件失败");
                 // Any exception from generation, including a short pa, is reported to the user as
                 // failure.
-                this.Close();
+                this.Invoke(new MyInvokeDelegate(Close));
             }
         }
 
@@ -140,13 +143,13 @@ namespace AlnoMex.View
                 //关闭定时器
                 timer.Stop();
                 MessageBox.Show("生成课件完成");
-                this.Close();
+                this.Invoke(new MyInvokeDelegate(Close));
             }
             catch (Exception)
             {
                 timer.Stop();
                 MessageBox.Show("生成课件失败");
-                this.Close();
+                this.Invoke(new MyInvokeDelegate(Close));
             }
         }
 

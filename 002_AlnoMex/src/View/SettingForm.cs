@@ -81,9 +81,9 @@ namespace AlnoMex.View
                     }
 
                 }
-                // A negative MicName is not caught here; the list holds at least one item, either
-                // devices or the placeholder entry.
-                if (app.setting.MicName < this.cbbMic.Items.Count)
+                // A negative or out-of-range MicName falls back to the first item; the list holds at
+                // least one item, either devices or the placeholder entry.
+                if (app.setting.MicName < this.cbbMic.Items.Count && app.setting.MicName >= 0)
                     this.cbbMic.SelectedIndex = app.setting.MicName;
                 else if (this.cbbMic.Items.Count > 0) this.cbbMic.SelectedIndex = 0;
                 // Setting the values above fires ControlChanged and enables Apply, so it is
@@ -122,8 +122,8 @@ namespace AlnoMex.View
 
         private void btnSumbit_Click(object sender, EventArgs e)
         {
-            Save();
             this.btnSumbit.Enabled = false;
+            Save();
         }
 
         private void btnChooseImage_Click(object sender, EventArgs e)
@@ -155,6 +155,7 @@ namespace AlnoMex.View
 
                 }
             }
+            openDialog.Dispose();
 
 
         }
@@ -168,6 +169,7 @@ namespace AlnoMex.View
                 txtPath.Text = openDialog.SelectedPath;
 
             }
+            openDialog.Dispose();
         }
 
 
@@ -221,6 +223,8 @@ namespace AlnoMex.View
             catch (Exception ex)
             {
                 log.Error("Save" + ex.Message);
+                // The form stays marked as changed, so OK saves again.
+                this.btnSumbit.Enabled = true;
                 MessageBox.Show("保存失败");
             }
 
